@@ -1,0 +1,37 @@
+public class Delete : UnityEngine.MonoBehaviour
+{
+    /// <summary>
+    /// Every entry must have a Saves component. Its isActive = 0 is stored so the object stays
+    /// removed in later sessions.
+    /// </summary>
+    public UnityEngine.GameObject[] Obj;
+    /// <summary>
+    /// When true, touching the trigger is enough. Otherwise the player has to press F while
+    /// standing in it.
+    /// </summary>
+    public bool DeleteOnEnter;
+
+    private void OnTriggerEnter2D(UnityEngine.Collider2D collision)
+    {
+        if (((UnityEngine.Component)collision).tag == "Player" && DeleteOnEnter)
+        {
+            DeleteAllObjects();
+        }
+    }
+    private void OnTriggerStay2D(UnityEngine.Collider2D collision)
+    {
+        if (((UnityEngine.Component)collision).tag == "Player" && UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F))
+        {
+            DeleteAllObjects();
+        }
+    }
+    public void DeleteAllObjects()
+    {
+        foreach (UnityEngine.GameObject gameObject in Obj)
+        {
+            gameObject.GetComponent<Saves>().isActive = 0;
+            gameObject.GetComponent<Saves>().SaveData();
+            gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Swaps the text by language index; only 0 and 1 have strings, any other index keeps the last text
+/// shown.
+/// </summary>
+public class TextLocalization : MonoBehaviour
+{
+    public Text text;
+    public string rus;
+    public string eng;
+    public int LangId;
+    GameObject Id_Lang;
+
+    void Start()
+    {
+        Id_Lang = GameObject.FindGameObjectWithTag("localize");
+
+    }
+    void Update()
+    {
+        LangId = Id_Lang.GetComponent<LcalizationId>().Id_Lang;
+        if (LangId == 0)
+        {
+            text.text = rus;
+
+        }
+        if (LangId == 1)
+        {
+            text.text = eng;
+        }
+    }
+}
