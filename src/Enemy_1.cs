@@ -184,6 +184,7 @@ public class Enemy_1 : MonoBehaviour
         // Cached every frame so Save stores the latest position.
         posY = EnemyTransform.position.y;
         hiding = Player.GetComponent<Player>().EnterInShkaf;
+        EnterShkaf = hiding;
         movePoint.transform.position = new Vector2(waypoints[waypointIndex].transform.position.x, waypoints[waypointIndex].transform.position.y + 0.5f);
         if(mainPoint != null)
         {

@@ -17,7 +17,7 @@ public class Light : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        RaycastHit2D hit = Physics2D.Raycast(transform.position, Input.mousePosition);
+        RaycastHit2D hit = Physics2D.Raycast(transform.position, Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position);
         if (hit.collider != null)
         {
             if (hit.collider.gameObject.GetComponent<Enemy_1>() != null)
