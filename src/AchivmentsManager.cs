@@ -155,12 +155,11 @@ public class AchivmentsManager : MonoBehaviour
         {
             Invoke("Hide", 2f);
         }
-        // This flag is set in memory only; Save and Load never write or read it, so after a
-        // restart it returns only once the three clicks load as true and Update runs again.
-        if (clickSecretAchive2 == true && clickSecretAchive1 == true && clickSecretAchive3 == true)
+        if (clickSecretAchive2 == true && clickSecretAchive1 == true && clickSecretAchive3 == true && CompleteAchive_FinalSecret == false)
         {
             CompleteAchive_FinalSecret = true;
-
+            AchiveMessage.SetActive(true);
+            Save();
         }
 
     }
@@ -241,6 +240,11 @@ public class AchivmentsManager : MonoBehaviour
 			}else{
 				CompleteAchive_Secret3 = false;
 			}
+			if(PlayerPrefs.HasKey("Achive_FinalSecret")){
+				CompleteAchive_FinalSecret = PlayerPrefs.GetInt("Achive_FinalSecret")==1;
+			}else{
+				CompleteAchive_FinalSecret = false;
+			}
 			if(PlayerPrefs.HasKey("Achive_GoodEnd")){
 				GoodEnd = PlayerPrefs.GetInt("Achive_GoodEnd")==1;
 			}else{
@@ -302,6 +306,7 @@ public class AchivmentsManager : MonoBehaviour
 			PlayerPrefs.SetInt("Achive_Eggs", CompleteAchive_Eggs?1:0);
 			PlayerPrefs.SetInt("Achive_Secret2", CompleteAchive_Secret2?1:0);
 			PlayerPrefs.SetInt("Achive_Secret3", CompleteAchive_Secret3?1:0);
+			PlayerPrefs.SetInt("Achive_FinalSecret", CompleteAchive_FinalSecret?1:0);
 			PlayerPrefs.SetInt("Achive_GoodEnd", GoodEnd?1:0);
 			PlayerPrefs.SetInt("Achive_BadEnd", BadEnd?1:0);
 			PlayerPrefs.SetInt("Achive_SecretEnd", SecretEnd?1:0);
