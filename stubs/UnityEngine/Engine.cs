@@ -52,6 +52,9 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Console.WriteLine(e.InnerException); }
         }
 
+        /// <summary>The components of type T on active objects.</summary>
+        internal static IEnumerable<T> Active<T>() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>());
+
         internal static bool Advance(Routine routine)
         {
             try
@@ -88,7 +91,7 @@ namespace UnityEngine
                 invokes.Remove(call);
                 if (!call.owner.destroyed) Send(call.owner, call.method);
             }
-            foreach (var agent in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<AI.NavMeshAgent>()).ToList())
+            foreach (var agent in Active<AI.NavMeshAgent>().ToList())
                 if (agent.enabled) agent.Move();
             Input.down.Clear();
             foreach (var o in destroying) Kill(o);

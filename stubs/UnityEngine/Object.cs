@@ -18,8 +18,7 @@ namespace UnityEngine
 
         public static void Destroy(GameObject obj) => Engine.destroying.Add(obj);
         public static void DontDestroyOnLoad(GameObject target) => target.transform.root.gameObject.dontDestroy = true;
-        public static T FindObjectOfType<T>() where T : Component =>
-            Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Component => Engine.Active<T>().FirstOrDefault();
     }
 #pragma warning restore CS0660, CS0661
 

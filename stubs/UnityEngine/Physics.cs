@@ -21,8 +21,7 @@ namespace UnityEngine
     {
         internal static List<(Collider2D, Collider2D)> touching = new List<(Collider2D, Collider2D)>();
 
-        static List<Collider2D> Colliders() =>
-            Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider2D>()).ToList();
+        static List<Collider2D> Colliders() => Engine.Active<Collider2D>().ToList();
 
         static void Send(Collider2D receiver, Collider2D other, string message)
         {
