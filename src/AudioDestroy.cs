@@ -8,10 +8,21 @@ public class AudioDestroy : MonoBehaviour
     public int scene;
 
     AudioSource audio;
+    static AudioDestroy playing;
     // Start is called before the first frame update
     void Start()
     {
         audio = GetComponent<AudioSource>();
+        // The copy kept from an earlier scene plays on; a scene that brings the music again drops
+        // its own.
+        if (playing != null)
+        {
+            Destroy(gameObject);
+        }
+        else
+        {
+            playing = this;
+        }
     }
 
     // Update is called once per frame

@@ -30,6 +30,8 @@ public class LevelTests : Play
         Assert.Equal(7, Scene);
         Assert.True(Get<AudioSource>("Music").isPlaying);
         Assert.Equal(0.5f, Get<AudioSource>("Music").volume);
+        Run("key Escape\nclick Pause Exit\nwait 0.1");
+        Assert.Single(Engine.objects, o => o.name == "Music");
         Start(0, "click Menu StartGameFirst\nwait 1.1");
         Assert.Null(Program.Find("Music"));
     }
