@@ -344,7 +344,6 @@ public class NPC : MonoBehaviour
         // range.
         if (PlayerEnter == true && gameObject.tag == "TaskDia" && SpawnObjects == true && gameObject.GetComponent<SpawnObj>() && gameObject.GetComponent<SpawnObj>().CheckTask == true)
         {
-            SaveData();
             gameObject.GetComponent<NPC>().enabled = true;
 
             gameObject.GetComponent<SpawnObj>().SpawnObject();
@@ -359,6 +358,7 @@ public class NPC : MonoBehaviour
             FindObjectOfType<DialogueSystem>().NPCName();
             ActiveSelf = 0;
             isActive = false;
+            SaveData();
 
             gameObject.SetActive(isActive);
         }

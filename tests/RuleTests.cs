@@ -53,6 +53,8 @@ public class RuleTests : Play
         Run("key F\nmove Player 10 0");
         Assert.Equal("DiaNPC: строка 1", Get<Text>("DialogueText").text);
         Assert.True(Active("DialoguePanel") && !Active("DiaNPC"));
+        Start(5, "wait 0.02");
+        Assert.False(Active("TaskNPC"));
     }
 
     [Fact]
