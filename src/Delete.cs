@@ -10,6 +10,7 @@ public class Delete : UnityEngine.MonoBehaviour
     /// standing in it.
     /// </summary>
     public bool DeleteOnEnter;
+    private bool PlayerEnter;
 
     private void OnTriggerEnter2D(UnityEngine.Collider2D collision)
     {
@@ -20,7 +21,22 @@ public class Delete : UnityEngine.MonoBehaviour
     }
     private void OnTriggerStay2D(UnityEngine.Collider2D collision)
     {
-        if (((UnityEngine.Component)collision).tag == "Player" && UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F))
+        if (((UnityEngine.Component)collision).tag == "Player")
+        {
+            PlayerEnter = true;
+        }
+    }
+    private void OnTriggerExit2D(UnityEngine.Collider2D collision)
+    {
+        if (((UnityEngine.Component)collision).tag == "Player")
+        {
+            PlayerEnter = false;
+        }
+    }
+    private void Update()
+    {
+        // F is read once a frame here: the physics callback can miss the frame it was pressed in.
+        if (PlayerEnter && UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F))
         {
             DeleteAllObjects();
         }

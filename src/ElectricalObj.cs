@@ -1,6 +1,7 @@
 public class ElectricalObj : UnityEngine.MonoBehaviour
 {
     ElectricalManager Elect;
+    bool PlayerEnter;
     void Start()
     {
         // Takes whichever ElectricalManager is found first. With several managers in the scene,
@@ -11,18 +12,26 @@ public class ElectricalObj : UnityEngine.MonoBehaviour
     {
         if (((UnityEngine.Component)collision).gameObject.tag == "Player")
         {
-            if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F))
-            {
-                // The switch hides itself, so it can be used only once per session. The saved flag
-                // keeps the power on after a reload.
-                base.gameObject.SetActive(false);
-                ((UnityEngine.Component)Elect).GetComponent<ElectricalManager>().OnElectrical = true;
-                Elect.SaveData();
-            }
+            PlayerEnter = true;
+        }
+    }
+    public void OnTriggerExit2D(UnityEngine.Collider2D collision)
+    {
+        if (((UnityEngine.Component)collision).gameObject.tag == "Player")
+        {
+            PlayerEnter = false;
         }
     }
     void Update()
     {
-
+        // F is read once a frame here: the physics callback can miss the frame it was pressed in.
+        if (PlayerEnter && UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F))
+        {
+            // The switch hides itself, so it can be used only once per session. The saved flag
+            // keeps the power on after a reload.
+            base.gameObject.SetActive(false);
+            ((UnityEngine.Component)Elect).GetComponent<ElectricalManager>().OnElectrical = true;
+            Elect.SaveData();
+        }
     }
 }
