@@ -39,6 +39,7 @@ public class Enemy_1 : MonoBehaviour
     public float viewDistance = 2f;
     private bool EnterShkaf;
     private bool patrol;
+    private bool stopped;
     [Space]
     [Header("SearchPlayer")]
     public GameObject mainPoint;
@@ -139,9 +140,9 @@ public class Enemy_1 : MonoBehaviour
         {
             if (goToWaypoints)
             {
-                // In waypoint mode the transform moves straight toward the waypoint itself, not
-                // toward movePoint, without using the agent.
-                transform.position = Vector2.MoveTowards(transform.position, waypoints[waypointIndex].transform.position, speed * Time.deltaTime);
+                // In waypoint mode the transform moves straight toward movePoint, without using
+                // the agent.
+                transform.position = Vector2.MoveTowards(transform.position, movePoint.position, speed * Time.deltaTime);
             }
             else
             {
@@ -212,7 +213,7 @@ public class Enemy_1 : MonoBehaviour
                 // This gives a one-frame lag.
                 speed = 0;
             }
-            else
+            else if (!stopped)
             {
                 speed = defSpeed;
             }
@@ -250,7 +251,10 @@ public class Enemy_1 : MonoBehaviour
             }
             if (PlayerEnter)
             {
-                cry.PlayOneShot(cry.clip);
+                if (!cry.isPlaying)
+                {
+                    cry.PlayOneShot(cry.clip);
+                }
             }
             else
             {
@@ -313,7 +317,10 @@ public class Enemy_1 : MonoBehaviour
                 var x = last.x - transform.position.x;
                 var y = last.y - transform.position.y;
                 var at = Mathf.Atan2(y, x) * Mathf.Rad2Deg;
-                mainPoint.transform.rotation = Quaternion.Euler(0, 0, at);
+                if (mainPoint != null)
+                {
+                    mainPoint.transform.rotation = Quaternion.Euler(0, 0, at);
+                }
                 if (Flashlight != null)
                 {
                     var ao = Mathf.Atan2(y, x) * Mathf.Rad2Deg - 180;
@@ -364,9 +371,11 @@ public class Enemy_1 : MonoBehaviour
 
         float stopTime = Random.Range(1.5f, 4f);
         speed = 0;
+        stopped = true;
         anim.SetBool("idle", true);
         yield return new WaitForSeconds(stopTime);
         speed = defSpeed;
+        stopped = false;
         anim.SetBool("idle", false);
     }
     public void VarietyOfAttack()

@@ -78,6 +78,27 @@ public class RuleTests : Play
         var enemy = Get<Enemy_1>("Enemy");
         Assert.True(Get<Player>("Player").EnterInShkaf && enemy.Found && enemy.PlayerEnter);
         Assert.Equal(new Vector3(26, 19), Get<UnityEngine.AI.NavMeshAgent>("Enemy").destination);
+        Start(5);
+        Get<Enemy_1>("Enemy").mainPoint = null;
+        Run("move Player 26 21\nkey F\nwait 0.5");
+        Assert.Equal(new Vector3(26, 19), Get<UnityEngine.AI.NavMeshAgent>("Enemy").destination);
+    }
+
+    [Fact]
+    public void EnemyPausesAtARandomWaypointAndReachesItsWaypointsWithoutTheAgent()
+    {
+        Random.InitState(1);
+        Start(5, "set Enemy randomWay True\nwait 5");
+        var enemy = Get<Enemy_1>("Enemy");
+        Vector3 paused = Position("Enemy");
+        Run("wait 1");
+        Assert.True(enemy.speed == 0 && Position("Enemy").Equals(paused));
+        Start(5);
+        enemy = Get<Enemy_1>("Enemy");
+        enemy.goToWaypoints = true;
+        Get<UnityEngine.AI.NavMeshAgent>("Enemy").enabled = false;
+        Run("move EnemyWay2 30 15.7\nmove Enemy 20 15.7\nwait 8");
+        Assert.Equal(0, enemy.waypointIndex);
     }
 
     [Fact]
