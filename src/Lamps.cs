@@ -37,7 +37,7 @@ public class Lamps : MonoBehaviour
         }
     }
     /// <summary>
-    /// Runs after every switch-on, including when the lamp was already switched off by hand, so the
+    /// Runs after the latest switch-on, also when the lamp was already switched off by hand, so the
     /// sound can play with no change.
     /// </summary>
     IEnumerator OffLight()
@@ -64,6 +64,7 @@ public class Lamps : MonoBehaviour
                 {
                     On_Off.Play();
                     Active = true;
+                    StopAllCoroutines();
                     StartCoroutine(OffLight());
                 }
             }

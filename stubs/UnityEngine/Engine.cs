@@ -16,6 +16,7 @@ namespace UnityEngine
             var running = new Engine.Routine { owner = this, body = routine };
             if (Engine.Advance(running)) Engine.routines.Add(running);
         }
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
     }
 
