@@ -200,6 +200,12 @@ public class Flashlight1 : MonoBehaviour
             float timertoblink = Random.RandomRange(0.01f, 0.2f);
             BlinkInt -= 0.2f;
             yield return new WaitForSeconds(timertoblink);
+            if (!Light)
+            {
+                // Switched off meanwhile: the flickering ends and the light stays off.
+                BlinkInt = 0;
+                break;
+            }
             Light = false;
             timertoblink = Random.RandomRange(0.05f, 0.2f);
             yield return new WaitForSeconds(timertoblink);
