@@ -149,9 +149,8 @@ public class AchivmentsManager : MonoBehaviour
                 Save();
             }
         }
-        // Invoke is queued again every frame while the popup is visible, so several Hide calls
-        // land roughly two seconds after it first appeared.
-        if (AchiveMessage.activeInHierarchy == true)
+        // One Hide is queued while the popup is visible, two seconds after it appeared.
+        if (AchiveMessage.activeInHierarchy == true && !IsInvoking("Hide"))
         {
             Invoke("Hide", 2f);
         }
