@@ -5,7 +5,7 @@ public class ActivateSound : UnityEngine.MonoBehaviour
     {
         // Only colliders tagged "Player" start the sound. Each new entry calls Play again, which
         // restarts the clip from the beginning.
-        if (((UnityEngine.Component)collision).tag == "Player")
+        if (collision.tag == "Player")
         {
             this.sound.Play();
         }

@@ -14,14 +14,14 @@ public class CollectionItemsScript : UnityEngine.MonoBehaviour
 	}
 		private void OnTriggerEnter2D(UnityEngine.Collider2D collision)
 	{
-			if (((UnityEngine.Component)collision).tag == "Player")
+			if (collision.tag == "Player")
 			{
 				PlayerEnter = true;
 			}
 	}
 		private void OnTriggerExit2D(UnityEngine.Collider2D collision)
 	{
-			if (((UnityEngine.Component)collision).tag == "Player")
+			if (collision.tag == "Player")
 			{
 				PlayerEnter = false;
 			}

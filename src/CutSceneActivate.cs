@@ -23,14 +23,14 @@ public class CutSceneActivate : UnityEngine.MonoBehaviour
     }
     private void OnTriggerEnter2D(UnityEngine.Collider2D collision)
     {
-        if (((UnityEngine.Component)collision).tag.Equals("Player"))
+        if (collision.tag.Equals("Player"))
         {
             PlayerEnter = true;
         }
     }
     private void OnTriggerExit2D(UnityEngine.Collider2D collision)
     {
-        if (((UnityEngine.Component)collision).tag.Equals("Player"))
+        if (collision.tag.Equals("Player"))
         {
             PlayerEnter = false;
         }

@@ -14,21 +14,21 @@ public class Delete : UnityEngine.MonoBehaviour
 
     private void OnTriggerEnter2D(UnityEngine.Collider2D collision)
     {
-        if (((UnityEngine.Component)collision).tag == "Player" && DeleteOnEnter)
+        if (collision.tag == "Player" && DeleteOnEnter)
         {
             DeleteAllObjects();
         }
     }
     private void OnTriggerStay2D(UnityEngine.Collider2D collision)
     {
-        if (((UnityEngine.Component)collision).tag == "Player")
+        if (collision.tag == "Player")
         {
             PlayerEnter = true;
         }
     }
     private void OnTriggerExit2D(UnityEngine.Collider2D collision)
     {
-        if (((UnityEngine.Component)collision).tag == "Player")
+        if (collision.tag == "Player")
         {
             PlayerEnter = false;
         }
