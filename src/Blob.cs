@@ -8,33 +8,33 @@ public class Blob : UnityEngine.MonoBehaviour
     public bool enterInCollider;
     private void Start()
     {
-        base.StartCoroutine(this.destroyBlob());
+        StartCoroutine(destroyBlob());
     }
     private void OnTriggerEnter2D(UnityEngine.Collider2D collision)
     {
-        if (((UnityEngine.Component)collision).tag == "DryPlace")
+        if (collision.tag == "DryPlace")
         {
-            this.enterInCollider = true;
+            enterInCollider = true;
         }
     }
     private void OnTriggerExit2D(UnityEngine.Collider2D collision)
     {
-        if (((UnityEngine.Component)collision).tag == "DryPlace")
+        if (collision.tag == "DryPlace")
         {
-            this.enterInCollider = false;
+            enterInCollider = false;
             // Leaving a dry place starts a fresh countdown. A countdown already running still
             // checks enterInCollider when it finishes.
-            base.StartCoroutine(this.destroyBlob());
+            StartCoroutine(destroyBlob());
         }
     }
     private System.Collections.IEnumerator destroyBlob()
     {
         // The delay is 0.1 to 3 seconds.
-        this.timeToDestroy = UnityEngine.Random.RandomRange(0.1f, 3f);
-        yield return new UnityEngine.WaitForSeconds(this.timeToDestroy);
-        if(!this.enterInCollider)
+        timeToDestroy = UnityEngine.Random.RandomRange(0.1f, 3f);
+        yield return new UnityEngine.WaitForSeconds(timeToDestroy);
+        if(!enterInCollider)
         {
-            Destroy(((UnityEngine.Component)this).gameObject);
+            Destroy(gameObject);
         }
     }
 }
