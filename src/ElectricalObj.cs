@@ -10,14 +10,14 @@ public class ElectricalObj : UnityEngine.MonoBehaviour
     }
     public void OnTriggerStay2D(UnityEngine.Collider2D collision)
     {
-        if (((UnityEngine.Component)collision).gameObject.tag == "Player")
+        if (collision.gameObject.tag == "Player")
         {
             PlayerEnter = true;
         }
     }
     public void OnTriggerExit2D(UnityEngine.Collider2D collision)
     {
-        if (((UnityEngine.Component)collision).gameObject.tag == "Player")
+        if (collision.gameObject.tag == "Player")
         {
             PlayerEnter = false;
         }
@@ -29,8 +29,8 @@ public class ElectricalObj : UnityEngine.MonoBehaviour
         {
             // The switch hides itself, so it can be used only once per session. The saved flag
             // keeps the power on after a reload.
-            base.gameObject.SetActive(false);
-            ((UnityEngine.Component)Elect).GetComponent<ElectricalManager>().OnElectrical = true;
+            gameObject.SetActive(false);
+            Elect.OnElectrical = true;
             Elect.SaveData();
         }
     }
