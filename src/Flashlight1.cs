@@ -59,7 +59,7 @@ public class Flashlight1 : MonoBehaviour
         }
         if (PlayerPrefs.HasKey("LightFlash"))
         {
-            Light = PlayerPrefs.GetInt("LightFlash") == 1 ? true : false;
+            Light = PlayerPrefs.GetInt("LightFlash") == 1;
         }
         else
         {
@@ -197,9 +197,9 @@ public class Flashlight1 : MonoBehaviour
         timerToBlink = defTimerToBlink;
         while (BlinkInt > 0f)
         {
-            float timertoblink = Random.RandomRange(0.01f, 0.2f);
+            float flickerTime = Random.RandomRange(0.01f, 0.2f);
             BlinkInt -= 0.2f;
-            yield return new WaitForSeconds(timertoblink);
+            yield return new WaitForSeconds(flickerTime);
             if (!Light)
             {
                 // Switched off meanwhile: the flickering ends and the light stays off.
@@ -207,8 +207,8 @@ public class Flashlight1 : MonoBehaviour
                 break;
             }
             Light = false;
-            timertoblink = Random.RandomRange(0.05f, 0.2f);
-            yield return new WaitForSeconds(timertoblink);
+            flickerTime = Random.RandomRange(0.05f, 0.2f);
+            yield return new WaitForSeconds(flickerTime);
             // Each flicker ends with the light on.
             Light = true;
 
