@@ -312,20 +312,20 @@ public class Enemy_1 : MonoBehaviour
             if (transform.position.x != last.x || transform.position.y != last.y)
             {
                 // This vector points from the new position back to the old one. When moving right,
-                // at is 180 and the flashlight angle ao is 0, so the flashlight faces the
+                // angle is 180 and flashlightAngle is 0, so the flashlight faces the
                 // direction of travel. When standing still, the last heading is kept.
                 var x = last.x - transform.position.x;
                 var y = last.y - transform.position.y;
-                var at = Mathf.Atan2(y, x) * Mathf.Rad2Deg;
+                var angle = Mathf.Atan2(y, x) * Mathf.Rad2Deg;
                 if (mainPoint != null)
                 {
-                    mainPoint.transform.rotation = Quaternion.Euler(0, 0, at);
+                    mainPoint.transform.rotation = Quaternion.Euler(0, 0, angle);
                 }
                 if (Flashlight != null)
                 {
-                    var ao = Mathf.Atan2(y, x) * Mathf.Rad2Deg - 180;
-                    Flashlight.transform.rotation = Quaternion.Euler(0, 0, ao);
-                    Flashlight.transform.localRotation = Quaternion.Euler(0, 0, ao);
+                    var flashlightAngle = Mathf.Atan2(y, x) * Mathf.Rad2Deg - 180;
+                    Flashlight.transform.rotation = Quaternion.Euler(0, 0, flashlightAngle);
+                    Flashlight.transform.localRotation = Quaternion.Euler(0, 0, flashlightAngle);
                 }
             }
             last = transform.position;
