@@ -4,7 +4,7 @@ public class AudioChange : UnityEngine.MonoBehaviour
     /// The slider value is stored from 0 to 1 under the same "MasterVolume" key that the mixer
     /// parameter uses.
     /// </summary>
-    [UnityEngine.HeaderAttribute("Audio")]
+    [UnityEngine.Header("Audio")]
     public UnityEngine.Audio.AudioMixerGroup Mixer;
     public UnityEngine.UI.Slider volumeSlider;
     private void Start()

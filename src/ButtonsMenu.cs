@@ -70,7 +70,7 @@ public class ButtonsMenu : MonoBehaviour
         Id_Lang.GetComponent<LcalizationId>().Save();
         AchiveManag.GetComponent<AchivmentsManager>().Save();
         SettingsManager.GetComponent<Settings>().Save();
-        UnityEngine.Debug.Log("Clear");
+        Debug.Log("Clear");
         StartCoroutine(LoadNewGame());
         
     }

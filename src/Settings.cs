@@ -52,14 +52,14 @@ public class Settings : MonoBehaviour
         PlayerPrefs.SetInt("Resolution", ResolutionDropdown.value);
         PlayerPrefs.SetInt("Fullscreen", fullscreenMode);
         PlayerPrefs.Save();
-		UnityEngine.Debug.Log("regrgr");
+		Debug.Log("regrgr");
 
     }
     void LoadData()
     {
         if(PlayerPrefs.HasKey("Fullscreen")){
 			fullscreenMode = PlayerPrefs.GetInt("Fullscreen");
-			UnityEngine.Debug.Log("egr");
+			Debug.Log("egr");
 		}else{
 			fullscreenMode = 1;
 		}
