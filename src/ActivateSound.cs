@@ -7,7 +7,7 @@ public class ActivateSound : UnityEngine.MonoBehaviour
         // restarts the clip from the beginning.
         if (collision.tag == "Player")
         {
-            this.sound.Play();
+            sound.Play();
         }
     }
 }

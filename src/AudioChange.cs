@@ -11,19 +11,19 @@ public class AudioChange : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.PlayerPrefs.HasKey("MasterVolume"))
         {
-            this.volumeSlider.value = UnityEngine.PlayerPrefs.GetFloat("MasterVolume");
+            volumeSlider.value = UnityEngine.PlayerPrefs.GetFloat("MasterVolume");
         }
         else
         {
             // With no saved value the slider starts at 0.53, which maps to about +1.2 dB.
-            this.volumeSlider.value = 0.53f;
+            volumeSlider.value = 0.53f;
         }
     }
     public void ChangeVolume(float volume)
     {
         // The volume comes from volumeSlider.value, not from the argument. Lerp maps 0..1 onto
         // -20..+20 dB (0.53 gives -20 + 40*0.53 = 1.2 dB) and clamps anything outside that range.
-        this.Mixer.audioMixer.SetFloat("MasterVolume", UnityEngine.Mathf.Lerp(-20, 20, volumeSlider.value));
+        Mixer.audioMixer.SetFloat("MasterVolume", UnityEngine.Mathf.Lerp(-20, 20, volumeSlider.value));
         UnityEngine.PlayerPrefs.SetFloat("MasterVolume", volumeSlider.value);
     }
 }

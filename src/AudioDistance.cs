@@ -23,8 +23,8 @@ public class AudioDistance : MonoBehaviour
     void Update()
     {
         //Уменьшение громкости с уменьшением дистанции
-        this.audio3D.volume = (this.maxDistance - Vector2.Distance(this.transform.position, this.Player.position)) / this.maxDistance * this.volume;
+        audio3D.volume = (maxDistance - Vector2.Distance(transform.position, Player.position)) / maxDistance * volume;
         // Поворот звука между ушами
-        this.audio3D.panStereo = (this.transform.position.x - this.Player.position.x) / maxDistance;
+        audio3D.panStereo = (transform.position.x - Player.position.x) / maxDistance;
     }
 }
