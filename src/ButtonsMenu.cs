@@ -31,13 +31,13 @@ public class ButtonsMenu : MonoBehaviour
     public bool Chapter_2_isEnd;
     public bool Chapter_3_isEnd;
     public GameObject Level;
-    GameObject Id_Lang;
+    GameObject Localization;
     public GameObject AchiveManag;
     public GameObject SettingsManager;
 
     void Start()
     {
-        Id_Lang = GameObject.FindGameObjectWithTag("localize");
+        Localization = GameObject.FindGameObjectWithTag("localize");
         // Chapter locks mirror the achievement flags, so the achievement manager must already have
         // loaded; that happens in its own Start, and Unity does not order Start calls between
         // components unless the order is configured.
@@ -67,7 +67,7 @@ public class ButtonsMenu : MonoBehaviour
     public void YesNewGame()
     {
         PlayerPrefs.DeleteAll();
-        Id_Lang.GetComponent<LcalizationId>().Save();
+        Localization.GetComponent<LcalizationId>().Save();
         AchiveManag.GetComponent<AchivmentsManager>().Save();
         SettingsManager.GetComponent<Settings>().Save();
         Debug.Log("Clear");

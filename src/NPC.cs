@@ -26,7 +26,7 @@ public class NPC : MonoBehaviour
 
     private DialogueSystem dialogueSystem;
 
-    private GameObject Id_Lang;
+    private GameObject Localization;
     private int lang;
 
 
@@ -56,7 +56,7 @@ public class NPC : MonoBehaviour
         NPCCharacter = gameObject.transform;
 
         Player = GameObject.FindGameObjectWithTag("Player");
-        Id_Lang = GameObject.FindGameObjectWithTag("localize");
+        Localization = GameObject.FindGameObjectWithTag("localize");
         LoadData();
         
         dialogueSystem = FindObjectOfType<DialogueSystem>();
@@ -127,7 +127,7 @@ public class NPC : MonoBehaviour
             GetComponent<NPC>().enabled = isActive;
         }
 
-        lang = Id_Lang.GetComponent<LcalizationId>().Id_Lang;
+        lang = Localization.GetComponent<LcalizationId>().Id_Lang;
 
         // Any ActiveSelf value other than 0 or 1 leaves isActive as it was.
         if (ActiveSelf == 0)

@@ -11,16 +11,16 @@ public class TextLocalization : MonoBehaviour
     public string rus;
     public string eng;
     public int LangId;
-    GameObject Id_Lang;
+    GameObject Localization;
 
     void Start()
     {
-        Id_Lang = GameObject.FindGameObjectWithTag("localize");
+        Localization = GameObject.FindGameObjectWithTag("localize");
 
     }
     void Update()
     {
-        LangId = Id_Lang.GetComponent<LcalizationId>().Id_Lang;
+        LangId = Localization.GetComponent<LcalizationId>().Id_Lang;
         if (LangId == 0)
         {
             text.text = rus;
